@@ -28,7 +28,7 @@ class Form(html.parser.HTMLParser):
         a = dict(attrs)
         name, kind = a.get('name'), a.get('type', 'text')
         if tag == 'input' and name and (kind in ('text', 'hidden', 'password') or kind in ('checkbox', 'radio') and 'checked' in a):
-            self.fields[name] = a.get('value', 'on')
+            self.fields[name] = a.get('value', 'on' if kind in ('checkbox', 'radio') else '')
         elif tag == 'select':
             self.select = name
             if 'size' not in a:  # a drop-down list posts its first item when none is selected

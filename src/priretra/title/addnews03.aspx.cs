@@ -149,6 +149,7 @@ public partial class priretra_title_addnews03 : System.Web.UI.Page
         {
             int nid;
             int.TryParse(Request.QueryString["nid"], out nid);
+            access.DoSql("delete from DB_Pronew where newsid=?", nid);
             for (int j = 0; j < lbRight.Items.Count; j++)
             {
                 int proid;
@@ -187,7 +188,7 @@ public partial class priretra_title_addnews03 : System.Web.UI.Page
         {
             int pid;
             int.TryParse(propinpai.SelectedValue, out pid);
-            strSql11 += " and typeid=" + pid + "";
+            strSql11 += " and propinpai=" + pid + "";
         }
         if (re.replace(keyname.Value.ToString()) != "")
         {
