@@ -143,7 +143,7 @@ namespace ASP {
                                 + (SafeNumber(Request.QueryString["cid"]) + ""));
                     access.DoSql(sql);
                 }
-                Response.Write("<script language=javascript>window.location.href=\'category.aspx\';</script>");
+                Response.Write("<script language=javascript>window.location.href=\'newsclass.aspx\';</script>");
                 Response.End();
             }
         }
