@@ -14,6 +14,6 @@ start: build
 	sh conf/start.sh src 8080 9000
 
 test: build
-	python3 -m pytest -q tests
+	/usr/bin/python3 -m pytest -q tests
 
 .PHONY: build start test
