@@ -34,6 +34,7 @@ def test_news_class_actions(admin, db):
 
 def test_add_and_edit_news_class_keeps_parents_amounts(admin, db):
     tree(db)
+    assert options(admin.open('title/addnewsclass.aspx?cid=2'), 'typeid') == ['顶级分类', '|--产品', '|--公告']
     admin.open('title/addnewsclass.aspx')
     assert options(admin.page, 'typeid') == ['顶级分类', '|--产品', '|-|--手机', '|-|-|--华为手机', '|--公告']
     assert "newsclass.aspx'" in admin.submit('ImageButton1', typeid='1', classname="It's", classorder='3', FCKeditor1='<p>about</p>')

@@ -50,6 +50,8 @@ public partial class addnewsclass : System.Web.UI.Page
     private void Display(string parentid, string space)
     {
         //获取分类
+        int cid;
+        int.TryParse(Request.QueryString["cid"], out cid);
         string sql = "Select * From DB_Newsclass Where parentid =" + parentid + " and languages=" + info.languages("") + " Order By classorder";
         DataTable dt = new DataTable();
         dt = access.GreatDs(sql).Tables[0];
@@ -57,6 +59,9 @@ public partial class addnewsclass : System.Web.UI.Page
         {
             foreach (DataRow dr in dt.Rows)
             {
+                //编辑时不列出本类及其下级，以免成环
+                if (dr["classid"].ToString() == cid.ToString())
+                    continue;
                 typeid.Items.Add(new ListItem(space + "" + dr["classname"].ToString() + "", "" + dr["classid"].ToString() + ""));
                 Display(dr["classid"].ToString(), "|-" + space);
             }
