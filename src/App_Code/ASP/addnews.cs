@@ -171,7 +171,7 @@ namespace ASP {
                 access.DoSql(sql);
                 Response.Write("<script language=\'javascript\'>alert(\'文章信息修改成功\');window.location.href=\'addnews.aspx?nid=" +
                             "" 
-                            + (Request.QueryString["nid"] + "\';</script>"));
+                            + (SafeNumber(Request.QueryString["nid"]) + "\';</script>"));
                 Response.End();
             }
             else {

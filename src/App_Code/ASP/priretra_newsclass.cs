@@ -128,7 +128,7 @@ namespace ASP {
                         if ((dt1.Rows[0]["classlink"].ToString() == "")) {
                             Response.Write(("<script language=\'javascript\'>alert(\'请输入链接地址！\');window.location.href=\'addnews" +
                                         "class.aspx?cid=" 
-                                            + (Request.QueryString["cid"].ToString() + "\';</script>")));
+                                            + (SafeNumber(Request.QueryString["cid"]) + "\';</script>")));
                             Response.End();
                         }
                     }

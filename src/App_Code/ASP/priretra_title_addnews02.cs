@@ -62,7 +62,7 @@ namespace ASP {
                 access.DoSql(sql);
                 Response.Write("<script language=\'javascript\'>alert(\'文章内容修改成功\');window.location.href=\'addnews0" +
                             "2.aspx?nid=" 
-                            + (Request.QueryString["nid"] + "\';</script>"));
+                            + (SafeNumber(Request.QueryString["nid"]) + "\';</script>"));
                 Response.End();
             }
         }
