@@ -95,6 +95,9 @@ namespace ASP {
             sql = ("select top 1 * from DB_News where newsid=" + SafeNumber(Request.QueryString["nid"]));
             dt = new System.Data.DataTable();
             dt = access.GreatDs(sql).Tables[0];
+            if ((dt.Rows.Count == 0)) {
+                return;
+            }
             typeid.SelectedValue = dt.Rows[0]["typeid"].ToString();
             visible.Checked = ((bool)(dt.Rows[0]["visible"]));
             newsname.Value = dt.Rows[0]["newsname"].ToString();

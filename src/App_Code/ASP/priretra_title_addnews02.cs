@@ -49,6 +49,9 @@ namespace ASP {
             sql = ("select top 1 * from DB_News where newsid=" + SafeNumber(Request.QueryString["nid"]));
             dt = new System.Data.DataTable();
             dt = access.GreatDs(sql).Tables[0];
+            if ((dt.Rows.Count == 0)) {
+                return;
+            }
             this.FCKeditor1.Value = dt.Rows[0]["newscontent"].ToString();
         }
 

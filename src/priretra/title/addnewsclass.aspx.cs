@@ -34,6 +34,8 @@ public partial class addnewsclass : System.Web.UI.Page
         string strSql = "select top 1 * from DB_Newsclass where classid=" + cid;
         DataTable dt = new DataTable();
         dt = access.GreatDs(strSql).Tables[0];
+        if (dt.Rows.Count == 0)
+            return;
         typeid.SelectedValue = dt.Rows[0]["parentid"].ToString();
         classname.Value = dt.Rows[0]["classname"].ToString();
         classorder.Value = dt.Rows[0]["classorder"].ToString();
