@@ -93,7 +93,6 @@ namespace ASP {
             string sql;
             System.Data.DataTable dt;
             sql = ("select top 1 * from DB_News where newsid=" + SafeNumber(Request.QueryString["nid"]));
-            dt = new System.Data.DataTable();
             dt = access.GreatDs(sql).Tables[0];
             if ((dt.Rows.Count == 0)) {
                 return;
@@ -119,7 +118,6 @@ namespace ASP {
             sql = ("Select * From DB_Newsclass Where parentid =" 
                         + (parentid + (" and languages=" 
                         + (info.languages("") + " Order By classorder"))));
-            dt = new System.Data.DataTable();
             dt = access.GreatDs(sql).Tables[0];
             if ((dt.Rows.Count > 0)) {
                 foreach (System.Data.DataRow dr in dt.Rows) {

@@ -43,7 +43,6 @@ namespace ASP {
             sql = ("Select * From DB_Newsclass Where parentid =" 
                         + (parentid + (" and languages=" 
                         + (info.languages("") + " Order By classorder"))));
-            dt = new System.Data.DataTable();
             dt = access.GreatDs(sql).Tables[0];
             if ((dt.Rows.Count > 0)) {
                 foreach (System.Data.DataRow dr in dt.Rows) {

@@ -47,7 +47,6 @@ namespace ASP {
             string sql;
             System.Data.DataTable dt;
             sql = ("select top 1 * from DB_News where newsid=" + SafeNumber(Request.QueryString["nid"]));
-            dt = new System.Data.DataTable();
             dt = access.GreatDs(sql).Tables[0];
             if ((dt.Rows.Count == 0)) {
                 return;

@@ -65,7 +65,6 @@ namespace ASP {
             string sql;
             System.Data.DataTable cdt;
             sql = "select * from DB_Vote";
-            cdt = new System.Data.DataTable();
             cdt = access.GreatDs(sql).Tables[0];
             GridView1.DataSource = cdt.DefaultView;
             GridView1.DataBind();
@@ -113,7 +112,6 @@ namespace ASP {
             if (((e.Row.RowType == System.Web.UI.WebControls.DataControlRowType.Header) 
                         || (e.Row.RowType == System.Web.UI.WebControls.DataControlRowType.DataRow))) {
                 System.Web.UI.WebControls.CheckBox h1checkbox;
-                h1checkbox = new System.Web.UI.WebControls.CheckBox();
                 h1checkbox = ((System.Web.UI.WebControls.CheckBox)(e.Row.FindControl("CheckBox1")));
                 if ((h1checkbox != null)) {
                     if ((e.Row.RowType == System.Web.UI.WebControls.DataControlRowType.DataRow)) {
@@ -133,7 +131,6 @@ namespace ASP {
         
         protected void GridView1_Sorting(object sender, System.Web.UI.WebControls.GridViewSortEventArgs e) {
             string Sqlsort;
-            Sqlsort = "";
             Sqlsort = "select * from DB_Vote";
             GridViewBind(Sqlsort);
         }

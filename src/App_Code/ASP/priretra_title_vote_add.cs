@@ -53,7 +53,6 @@ namespace ASP {
             string sql;
             System.Data.DataTable dt;
             sql = ("select * from DB_Vote where voteid=" + SafeNumber(Request.QueryString["vid"]));
-            dt = new System.Data.DataTable();
             dt = access.GreatDs(sql).Tables[0];
             if ((dt.Rows.Count > 0)) {
                 this.vote.Value = dt.Rows[0]["vote"].ToString();

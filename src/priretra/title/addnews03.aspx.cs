@@ -32,8 +32,7 @@ public partial class priretra_title_addnews03 : System.Web.UI.Page
     private void Bind()
     {
         string strSql32 = "select * from DB_Pinpai where visible=true and languages=" + info.languages("") + " order by pinpaiorder";
-        DataTable dt = new DataTable();
-        dt = access.GreatDs(strSql32).Tables[0];
+        DataTable dt = access.GreatDs(strSql32).Tables[0];
         if (dt.Rows.Count > 0)
         {
             foreach (DataRow r in dt.Rows)
@@ -49,8 +48,7 @@ public partial class priretra_title_addnews03 : System.Web.UI.Page
     {
         //获取分类
         string sql = "Select * From DB_Productclass Where parentid =" + parentid + " and languages=" + info.languages("") + " Order By classorder";
-        DataTable dt = new DataTable();
-        dt = access.GreatDs(sql).Tables[0];
+        DataTable dt = access.GreatDs(sql).Tables[0];
         if (dt.Rows.Count > 0)
         {
             foreach (DataRow dr in dt.Rows)
@@ -68,15 +66,13 @@ public partial class priretra_title_addnews03 : System.Web.UI.Page
         int nid;
         int.TryParse(Request.QueryString["nid"], out nid);
         string strSql21 = "select * from DB_Pronew where newsid=" + nid;
-        DataTable dt = new DataTable();
-        dt = access.GreatDs(strSql21).Tables[0];
+        DataTable dt = access.GreatDs(strSql21).Tables[0];
         if (dt.Rows.Count > 0)
         {
             foreach (DataRow r in dt.Rows)
             {
                 string strSql11 = "select top 1 * from DB_Shoppro where proid=" + r["proid"].ToString();
-                DataTable dt1 = new DataTable();
-                dt1 = access.GreatDs(strSql11).Tables[0];
+                DataTable dt1 = access.GreatDs(strSql11).Tables[0];
                 if (dt1.Rows.Count > 0)
                 {
                     lbRight.Items.Add(new ListItem(dt1.Rows[0]["proname"].ToString() + "", r["proid"].ToString()));
@@ -156,8 +152,7 @@ public partial class priretra_title_addnews03 : System.Web.UI.Page
                 int.TryParse(lbRight.Items[j].Value, out proid);
                 string strSql;
                 string strSql2 = "Select * From DB_Pronew Where newsid =" + nid + " and proid=" + proid + "";
-                DataTable dt2 = new DataTable();
-                dt2 = access.GreatDs(strSql2).Tables[0];
+                DataTable dt2 = access.GreatDs(strSql2).Tables[0];
                 if (dt2.Rows.Count > 0)
                 {
                     strSql = "delete from DB_Pronew where pronewid=" + dt2.Rows[0]["pronewid"].ToString() + "";
@@ -194,8 +189,7 @@ public partial class priretra_title_addnews03 : System.Web.UI.Page
         {
             strSql11 += " and (proname like '%" + re.replace(keyname.Value.ToString()) + "%' or procode like '%" + re.replace(keyname.Value.ToString()) + "%')";
         }
-        DataTable dt1 = new DataTable();
-        dt1 = access.GreatDs(strSql11).Tables[0];
+        DataTable dt1 = access.GreatDs(strSql11).Tables[0];
         if (dt1.Rows.Count > 0)
         {
             foreach (DataRow r in dt1.Rows)

@@ -32,8 +32,7 @@ public partial class addnewsclass : System.Web.UI.Page
         int cid;
         int.TryParse(Request.QueryString["cid"], out cid);
         string strSql = "select top 1 * from DB_Newsclass where classid=" + cid;
-        DataTable dt = new DataTable();
-        dt = access.GreatDs(strSql).Tables[0];
+        DataTable dt = access.GreatDs(strSql).Tables[0];
         if (dt.Rows.Count == 0)
             return;
         typeid.SelectedValue = dt.Rows[0]["parentid"].ToString();
@@ -55,8 +54,7 @@ public partial class addnewsclass : System.Web.UI.Page
         int cid;
         int.TryParse(Request.QueryString["cid"], out cid);
         string sql = "Select * From DB_Newsclass Where parentid =" + parentid + " and languages=" + info.languages("") + " Order By classorder";
-        DataTable dt = new DataTable();
-        dt = access.GreatDs(sql).Tables[0];
+        DataTable dt = access.GreatDs(sql).Tables[0];
         if (dt.Rows.Count > 0)
         {
             foreach (DataRow dr in dt.Rows)
@@ -71,8 +69,7 @@ public partial class addnewsclass : System.Web.UI.Page
     }
     protected void ImageButton1_Click(object sender, ImageClickEventArgs e)
     {
-        bool Checked = CheckBox2.Checked;
-        if (Checked.ToString() == "True" && classlink.Value.ToString() == "")
+        if (CheckBox2.Checked && classlink.Value == "")
         {
             Response.Write("<script language='javascript'>alert('链接地址不能不空！');window.history.go(-1);</script>");
             Response.End();
@@ -97,8 +94,7 @@ public partial class addnewsclass : System.Web.UI.Page
             if (Request.QueryString["cid"] != null)
             {
                 string sql1 = "select top 1 * from DB_Newsclass where classid=" + cid;
-                DataTable dt1 = new DataTable();
-                dt1 = access.GreatDs(sql1).Tables[0];
+                DataTable dt1 = access.GreatDs(sql1).Tables[0];
                 if (dt1.Rows[0]["parentid"].ToString() != temp.ToString())
                 {
                     string strTra = "update DB_Newsclass set amount=amount+1 where classid=" + temp.ToString() + "";

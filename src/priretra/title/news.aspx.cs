@@ -68,8 +68,7 @@ public partial class news : System.Web.UI.Page
     {
         //获取分类
         string sql = "Select * From DB_Newsclass Where parentid =" + parentid + " and languages=" + info.languages("") + " Order By classorder";
-        DataTable dt = new DataTable();
-        dt = access.GreatDs(sql).Tables[0];
+        DataTable dt = access.GreatDs(sql).Tables[0];
         if (dt.Rows.Count > 0)
         {
             foreach (DataRow dr in dt.Rows)
@@ -93,8 +92,7 @@ public partial class news : System.Web.UI.Page
         {
             strSql += " and newsname like '%" + re.replace(keyword.Value.ToString()) + "%'";
         }
-        DataTable dt = new DataTable();
-        dt = access.GreatDs(strSql).Tables[0];
+        DataTable dt = access.GreatDs(strSql).Tables[0];
         GridView1.DataSource = dt.DefaultView;
         GridView1.DataBind();
         LblCurrentIndex.Text = "当前第 " + (GridView1.PageIndex + 1).ToString() + "页";
@@ -146,8 +144,7 @@ public partial class news : System.Web.UI.Page
         if ((e.Row.RowType == DataControlRowType.Header) || (e.Row.RowType == DataControlRowType.DataRow))
         {
             HyperLink hlNameEdit = (HyperLink)e.Row.FindControl("HyperLink1");
-            CheckBox chkBanner = new CheckBox();
-            chkBanner = (CheckBox)e.Row.FindControl("CheckBox1");
+            CheckBox chkBanner = (CheckBox)e.Row.FindControl("CheckBox1");
             if (chkBanner != null)
             {
                 if (e.Row.RowType == DataControlRowType.DataRow)
@@ -162,8 +159,7 @@ public partial class news : System.Web.UI.Page
                     }
                     e.Row.Cells[1].Width = 180;
                     string strSql11 = "select * from DB_Newsclass where classid=" + e.Row.Cells[2].Text.ToString() + "";
-                    DataTable dt = new DataTable();
-                    dt = access.GreatDs(strSql11).Tables[0];
+                    DataTable dt = access.GreatDs(strSql11).Tables[0];
                     if (dt.Rows.Count > 0)
                     {
                         e.Row.Cells[2].Text = dt.Rows[0]["classname"].ToString();
@@ -192,21 +188,18 @@ public partial class news : System.Web.UI.Page
     }
     protected void GridView1_Sorting(Object sender, GridViewSortEventArgs e)
     {
-        string sqlsort = "";
+        string sqlsort = "select * from DB_News where languages=" + info.languages("") + " ";
+        if (typeid.SelectedValue.ToString() != "0")
         {
-            sqlsort = "select * from DB_News where languages=" + info.languages("") + " ";
-            if (typeid.SelectedValue.ToString() != "0")
-            {
-                int tid;
-                int.TryParse(typeid.SelectedValue, out tid);
-                sqlsort += " and typeid=" + tid + "";
-            }
-            if (re.replace(keyword.Value.ToString()) != "")
-            {
-                sqlsort += " and newsname like '%" + re.replace(keyword.Value.ToString()) + "%'";
-            }
-            GridViewBind(sqlsort);
+            int tid;
+            int.TryParse(typeid.SelectedValue, out tid);
+            sqlsort += " and typeid=" + tid + "";
         }
+        if (re.replace(keyword.Value.ToString()) != "")
+        {
+            sqlsort += " and newsname like '%" + re.replace(keyword.Value.ToString()) + "%'";
+        }
+        GridViewBind(sqlsort);
     }
     protected void DropDownList1_SelectedIndexChanged(object sender, System.EventArgs e)
     {
