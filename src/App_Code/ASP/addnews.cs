@@ -131,8 +131,8 @@ namespace ASP {
         protected void ImageButton1_Click(object sender, System.Web.UI.ImageClickEventArgs e) {
             string sql;
             string tp;
-            if ((typeid.SelectedItem.Value.ToString() != "0")) {
-                tp = SafeNumber(typeid.SelectedItem.Value.ToString());
+            if ((typeid.SelectedItem.Value != "0")) {
+                tp = SafeNumber(typeid.SelectedItem.Value);
             }
             else {
                 tp = "0";

@@ -103,7 +103,7 @@ namespace ASP {
                 string oclass;
                 oclass = "0";
                 oclass = (oclass + re.returnnewstype("", SafeNumber(Request.QueryString["cid"]), info.languages("")));
-                if ((Request.QueryString["action"].ToString() == "del")) {
+                if ((Request.QueryString["action"] == "del")) {
                     sql = ("delete From DB_Newsclass Where classid in ("
                                 + (oclass + ")"));
                     access.DoSql(sql);
@@ -111,12 +111,12 @@ namespace ASP {
                                 + (oclass + ")"));
                     access.DoSql(sql);
                 }
-                if ((Request.QueryString["action"].ToString() == "yes")) {
+                if ((Request.QueryString["action"] == "yes")) {
                     sql = ("update  DB_Newsclass set ishead=0 Where classid="
                                 + (SafeNumber(Request.QueryString["cid"]) + ""));
                     access.DoSql(sql);
                 }
-                if ((Request.QueryString["action"].ToString() == "no")) {
+                if ((Request.QueryString["action"] == "no")) {
                     sql1 = ("select * from DB_Newsclass where classid="
                                 + (SafeNumber(Request.QueryString["cid"]) + ""));
                     dt1 = access.GreatDs(sql1).Tables[0];
@@ -132,12 +132,12 @@ namespace ASP {
                         }
                     }
                 }
-                if ((Request.QueryString["action"].ToString() == "yess")) {
+                if ((Request.QueryString["action"] == "yess")) {
                     sql = ("update  DB_Newsclass set visible=0 Where classid="
                                 + (SafeNumber(Request.QueryString["cid"]) + ""));
                     access.DoSql(sql);
                 }
-                if ((Request.QueryString["action"].ToString() == "noo")) {
+                if ((Request.QueryString["action"] == "noo")) {
                     sql = ("update  DB_Newsclass set visible=1 Where classid="
                                 + (SafeNumber(Request.QueryString["cid"]) + ""));
                     access.DoSql(sql);
@@ -150,14 +150,14 @@ namespace ASP {
         protected void ImageButton1_Click(object sender, System.Web.UI.ImageClickEventArgs e) {
             string ids;
             ids = Request.Form["chk"];
-            if ((ids.ToString() != "")) {
+            if ((ids != "")) {
                 string[] id;
                 string orders;
                 string sql;
                 int tempId;
                 id = ids.Split(',');
                 for (tempId = 0; (tempId <= (id.Length - 1)); tempId = (tempId + 1)) {
-                    if ((id[tempId].ToString() != "0")) {
+                    if ((id[tempId] != "0")) {
                         orders = Request.Form[("order_" + id[tempId])];
                         sql = ("update DB_Newsclass set classorder="
                                     + (SafeNumber(orders) + ("  Where classid ="

@@ -51,7 +51,7 @@ namespace ASP {
             if (((Request.QueryString["vid"] != null) 
                         && (Request.QueryString["action"] != null))) {
                 string sql;
-                if ((Request.QueryString["action"].ToString() == "del")) {
+                if ((Request.QueryString["action"] == "del")) {
                     sql = ("delete from DB_Vote where voteid=" 
                                 + (SafeNumber(Request.QueryString["vid"]) + ""));
                     access.DoSql(sql);

@@ -123,7 +123,7 @@ public partial class priretra_title_addnews03 : System.Web.UI.Page
         string tijiao = "0";
         foreach (ListItem targetTemp in targetBox.Items)
         {
-            if (sourceBox.SelectedValue.ToString() == targetTemp.Value.ToString())
+            if (sourceBox.SelectedValue == targetTemp.Value)
             {
                 tijiao = "1";
                 break;
@@ -132,9 +132,9 @@ public partial class priretra_title_addnews03 : System.Web.UI.Page
 
         foreach (ListItem temp in sourceBox.Items)
         {
-            if (temp.Selected && !targetBox.Items.Contains(temp) && tijiao.ToString() == "0")
+            if (temp.Selected && !targetBox.Items.Contains(temp) && tijiao == "0")
             {
-                targetBox.Items.Add(new ListItem(temp.Text, "" + sourceBox.SelectedValue.ToString() + ""));
+                targetBox.Items.Add(new ListItem(temp.Text, sourceBox.SelectedValue));
             }
         }
     }
@@ -173,21 +173,21 @@ public partial class priretra_title_addnews03 : System.Web.UI.Page
     {
         string tijiao = "0";
         string strSql11 = "select * from DB_Shoppro where visible=true and languages=" + info.languages("") + " ";
-        if (typeid.SelectedValue.ToString() != "0")
+        if (typeid.SelectedValue != "0")
         {
             int tid;
             int.TryParse(typeid.SelectedValue, out tid);
             strSql11 += " and typeid=" + tid + "";
         }
-        if (propinpai.SelectedValue.ToString() != "0")
+        if (propinpai.SelectedValue != "0")
         {
             int pid;
             int.TryParse(propinpai.SelectedValue, out pid);
             strSql11 += " and propinpai=" + pid + "";
         }
-        if (re.replace(keyname.Value.ToString()) != "")
+        if (re.replace(keyname.Value) != "")
         {
-            strSql11 += " and (proname like '%" + re.replace(keyname.Value.ToString()) + "%' or procode like '%" + re.replace(keyname.Value.ToString()) + "%')";
+            strSql11 += " and (proname like '%" + re.replace(keyname.Value) + "%' or procode like '%" + re.replace(keyname.Value) + "%')";
         }
         DataTable dt1 = access.GreatDs(strSql11).Tables[0];
         if (dt1.Rows.Count > 0)
@@ -197,13 +197,13 @@ public partial class priretra_title_addnews03 : System.Web.UI.Page
                 tijiao = "0";
                 for (int j = 0; j < lbLeft.Items.Count; j++)
                 {
-                    if (r["proid"].ToString() == lbLeft.Items[j].Value.ToString())
+                    if (r["proid"].ToString() == lbLeft.Items[j].Value)
                     {
                         tijiao = "1";
                         break;
                     }
                 }
-                if (tijiao.ToString() == "0")
+                if (tijiao == "0")
                 {
                     lbLeft.Items.Add(new ListItem(r["proname"].ToString(), r["proid"].ToString()));
                 }

@@ -31,27 +31,27 @@ public partial class news : System.Web.UI.Page
             int nid;
             int.TryParse(Request.QueryString["nid"], out nid);
             string strSql;
-            if (Request.QueryString["action"].ToString() == "yes1")
+            if (Request.QueryString["action"] == "yes1")
             {
                 strSql = "update DB_News set visible=0 where newsid=" + nid + "";
                 access.DoSql(strSql);
             }
-            if (Request.QueryString["action"].ToString() == "no1")
+            if (Request.QueryString["action"] == "no1")
             {
                 strSql = "update DB_News set visible=1 where newsid=" + nid + "";
                 access.DoSql(strSql);
             }
-            if (Request.QueryString["action"].ToString() == "yes2")
+            if (Request.QueryString["action"] == "yes2")
             {
                 strSql = "update DB_News set isnew=0 where newsid=" + nid + "";
                 access.DoSql(strSql);
             }
-            if (Request.QueryString["action"].ToString() == "no2")
+            if (Request.QueryString["action"] == "no2")
             {
                 strSql = "update DB_News set isnew=1 where newsid=" + nid + "";
                 access.DoSql(strSql);
             }
-            if (Request.QueryString["action"].ToString() == "del")
+            if (Request.QueryString["action"] == "del")
             {
                 strSql = "delete from DB_News where newsid=" + nid + "";
                 access.DoSql(strSql);
@@ -82,15 +82,15 @@ public partial class news : System.Web.UI.Page
     private void GridViewBind(string Sqlsort)
     {
         string strSql = "select * from DB_News where languages=" + info.languages("") + "";
-        if (typeid.SelectedValue.ToString() != "0")
+        if (typeid.SelectedValue != "0")
         {
             int tid;
             int.TryParse(typeid.SelectedValue, out tid);
             strSql += " and typeid=" + tid + "";
         }
-        if (re.replace(keyword.Value.ToString()) != "")
+        if (re.replace(keyword.Value) != "")
         {
-            strSql += " and newsname like '%" + re.replace(keyword.Value.ToString()) + "%'";
+            strSql += " and newsname like '%" + re.replace(keyword.Value) + "%'";
         }
         DataTable dt = access.GreatDs(strSql).Tables[0];
         GridView1.DataSource = dt.DefaultView;
@@ -149,7 +149,7 @@ public partial class news : System.Web.UI.Page
             {
                 if (e.Row.RowType == DataControlRowType.DataRow)
                 {
-                    if (e.Row.Cells[7].Text.ToString() == "2")
+                    if (e.Row.Cells[7].Text == "2")
                     {
                         hlNameEdit.NavigateUrl = fun.geturl1("") + "news_01.aspx?id=" + e.Row.Cells[6].Text;
                     }
@@ -158,7 +158,7 @@ public partial class news : System.Web.UI.Page
                         hlNameEdit.NavigateUrl = fun.geturl1("") + "help_01.aspx?typeid=" + e.Row.Cells[7].Text + "&id=" + e.Row.Cells[6].Text;
                     }
                     e.Row.Cells[1].Width = 180;
-                    string strSql11 = "select * from DB_Newsclass where classid=" + e.Row.Cells[2].Text.ToString() + "";
+                    string strSql11 = "select * from DB_Newsclass where classid=" + e.Row.Cells[2].Text + "";
                     DataTable dt = access.GreatDs(strSql11).Tables[0];
                     if (dt.Rows.Count > 0)
                     {
@@ -189,15 +189,15 @@ public partial class news : System.Web.UI.Page
     protected void GridView1_Sorting(Object sender, GridViewSortEventArgs e)
     {
         string sqlsort = "select * from DB_News where languages=" + info.languages("") + " ";
-        if (typeid.SelectedValue.ToString() != "0")
+        if (typeid.SelectedValue != "0")
         {
             int tid;
             int.TryParse(typeid.SelectedValue, out tid);
             sqlsort += " and typeid=" + tid + "";
         }
-        if (re.replace(keyword.Value.ToString()) != "")
+        if (re.replace(keyword.Value) != "")
         {
-            sqlsort += " and newsname like '%" + re.replace(keyword.Value.ToString()) + "%'";
+            sqlsort += " and newsname like '%" + re.replace(keyword.Value) + "%'";
         }
         GridViewBind(sqlsort);
     }
