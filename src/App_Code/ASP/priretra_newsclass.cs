@@ -46,7 +46,7 @@ namespace ASP {
             dt = access.GreatDs(sql).Tables[0];
             if ((dt.Rows.Count > 0)) {
                 foreach (System.Data.DataRow dr in dt.Rows) {
-                    if ((dr["Amount"].ToString() != "0")) {
+                    if ((dr["amount"].ToString() != "0")) {
                         this.Label1.Text = (this.Label1.Text 
                                     + ("<table width=\'100%\' border=\'0\' cellpadding=\'0\' cellspacing=\'0\'><tr><td wi"
                                         + ("dth=5%><input id=\'Checkbox1\' type=\'checkbox\' name=\'chk\' value=" 

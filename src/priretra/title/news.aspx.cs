@@ -56,7 +56,7 @@ public partial class news : System.Web.UI.Page
                 strSql = "delete from DB_News where newsid=" + nid + "";
                 access.DoSql(strSql);
 
-                strSql = "delete from DB_pronew where newsid=" + nid + "";
+                strSql = "delete from DB_Pronew where newsid=" + nid + "";
                 access.DoSql(strSql);
             }
             Response.Write("<script language='javascript'>window.location.href='news.aspx';</script>");
