@@ -111,9 +111,9 @@ namespace ASP {
         protected void GridView1_RowDataBound(object sender, System.Web.UI.WebControls.GridViewRowEventArgs e) {
             if (((e.Row.RowType == System.Web.UI.WebControls.DataControlRowType.Header) 
                         || (e.Row.RowType == System.Web.UI.WebControls.DataControlRowType.DataRow))) {
-                System.Web.UI.WebControls.CheckBox h1checkbox;
-                h1checkbox = ((System.Web.UI.WebControls.CheckBox)(e.Row.FindControl("CheckBox1")));
-                if ((h1checkbox != null)) {
+                System.Web.UI.WebControls.CheckBox chkSelect;
+                chkSelect = ((System.Web.UI.WebControls.CheckBox)(e.Row.FindControl("CheckBox1")));
+                if ((chkSelect != null)) {
                     if ((e.Row.RowType == System.Web.UI.WebControls.DataControlRowType.DataRow)) {
                         e.Row.Attributes.Add("onmouseout", ("this.style.backgroundColor=\"" 
                                         + (e.Row.Style["BACKGROUND-COLOR"] + "\"")));
@@ -121,7 +121,7 @@ namespace ASP {
                     }
                     else {
                         if ((e.Row.RowType == System.Web.UI.WebControls.DataControlRowType.Header)) {
-                            h1checkbox.Attributes.Add("onclick", "SelectAll(this.checked)");
+                            chkSelect.Attributes.Add("onclick", "SelectAll(this.checked)");
                         }
                     }
 					e.Row.Cells[5].Visible=false;

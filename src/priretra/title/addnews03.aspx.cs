@@ -120,19 +120,19 @@ public partial class priretra_title_addnews03 : System.Web.UI.Page
 
     private void AddItemFromSourceListBox(ListBox sourceBox, ListBox targetBox)
     {
-        string tijiao = "0";
+        string listed = "0";
         foreach (ListItem targetTemp in targetBox.Items)
         {
             if (sourceBox.SelectedValue == targetTemp.Value)
             {
-                tijiao = "1";
+                listed = "1";
                 break;
             }
         }
 
         foreach (ListItem temp in sourceBox.Items)
         {
-            if (temp.Selected && !targetBox.Items.Contains(temp) && tijiao == "0")
+            if (temp.Selected && !targetBox.Items.Contains(temp) && listed == "0")
             {
                 targetBox.Items.Add(new ListItem(temp.Text, sourceBox.SelectedValue));
             }
@@ -171,7 +171,7 @@ public partial class priretra_title_addnews03 : System.Web.UI.Page
     #region 关键字搜索
     protected void ImageButton2_Click(object sender, ImageClickEventArgs e)
     {
-        string tijiao = "0";
+        string listed = "0";
         string strSql11 = "select * from DB_Shoppro where visible=true and languages=" + info.languages("") + " ";
         if (typeid.SelectedValue != "0")
         {
@@ -194,16 +194,16 @@ public partial class priretra_title_addnews03 : System.Web.UI.Page
         {
             foreach (DataRow r in dt1.Rows)
             {
-                tijiao = "0";
+                listed = "0";
                 for (int j = 0; j < lbLeft.Items.Count; j++)
                 {
                     if (r["proid"].ToString() == lbLeft.Items[j].Value)
                     {
-                        tijiao = "1";
+                        listed = "1";
                         break;
                     }
                 }
-                if (tijiao == "0")
+                if (listed == "0")
                 {
                     lbLeft.Items.Add(new ListItem(r["proname"].ToString(), r["proid"].ToString()));
                 }

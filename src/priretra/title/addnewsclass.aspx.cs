@@ -78,26 +78,26 @@ public partial class addnewsclass : System.Web.UI.Page
         int.TryParse(Request.QueryString["cid"], out cid);
         int order;
         int.TryParse(classorder.Value, out order);
-        string temp;
+        string parentid;
         if (typeid.SelectedItem.Value != "0")
         {
             int parent;
             int.TryParse(typeid.SelectedItem.Value, out parent);
-            temp = parent.ToString();
+            parentid = parent.ToString();
         }
         else
         {
-            temp = "0";
+            parentid = "0";
         }
-        if (temp != "0")
+        if (parentid != "0")
         {
             if (Request.QueryString["cid"] != null)
             {
                 string sql1 = "select top 1 * from DB_Newsclass where classid=" + cid;
                 DataTable dt1 = access.GreatDs(sql1).Tables[0];
-                if (dt1.Rows[0]["parentid"].ToString() != temp)
+                if (dt1.Rows[0]["parentid"].ToString() != parentid)
                 {
-                    string strTra = "update DB_Newsclass set amount=amount+1 where classid=" + temp + "";
+                    string strTra = "update DB_Newsclass set amount=amount+1 where classid=" + parentid + "";
                     access.DoSql(strTra);
                     strTra = "update DB_Newsclass set amount=amount-1 where classid=" + dt1.Rows[0]["parentid"].ToString() + "";
                     access.DoSql(strTra);
@@ -105,21 +105,21 @@ public partial class addnewsclass : System.Web.UI.Page
             }
             else
             {
-                string strTra = "update DB_Newsclass set amount=amount+1 where classid=" + temp + "";
+                string strTra = "update DB_Newsclass set amount=amount+1 where classid=" + parentid + "";
                 access.DoSql(strTra);
             }
         }
         string strSql;
         if (Request.QueryString["cid"] != null)
         {
-            strSql = "update DB_Newsclass set parentid=" + temp + ",classname='" + re.replace(classname.Value) + "',classorder=" + order + ",visible=" + CheckBox1.Checked + ",classlink='" + re.replace(classlink.Value) + "',classcontent='" + FCKeditor1.Value.Replace("'", "''") + "',ishead=" + CheckBox2.Checked + ",system=" + CheckBox3.Checked + ",classkey='" + re.replace(classkey.Value) + "' where classid=" + cid + "";
+            strSql = "update DB_Newsclass set parentid=" + parentid + ",classname='" + re.replace(classname.Value) + "',classorder=" + order + ",visible=" + CheckBox1.Checked + ",classlink='" + re.replace(classlink.Value) + "',classcontent='" + FCKeditor1.Value.Replace("'", "''") + "',ishead=" + CheckBox2.Checked + ",system=" + CheckBox3.Checked + ",classkey='" + re.replace(classkey.Value) + "' where classid=" + cid + "";
             access.DoSql(strSql);
             Response.Write("<script language='javascript'>alert('文章类别修改成功');window.location.href='newsclass.aspx';</script>");
             Response.End();
         }
         else
         {
-            strSql = "insert into DB_Newsclass (parentid,classname,classorder,visible,classlink,classcontent,ishead,classkey,system,languages) values (" + temp + ",'" + re.replace(classname.Value) + "'," + order + "," + CheckBox1.Checked + ",'" + re.replace(classlink.Value) + "','" + FCKeditor1.Value.Replace("'", "''") + "'," + CheckBox2.Checked + ",'" + re.replace(classkey.Value) + "'," + CheckBox3.Checked + "," + info.languages("") + ")";
+            strSql = "insert into DB_Newsclass (parentid,classname,classorder,visible,classlink,classcontent,ishead,classkey,system,languages) values (" + parentid + ",'" + re.replace(classname.Value) + "'," + order + "," + CheckBox1.Checked + ",'" + re.replace(classlink.Value) + "','" + FCKeditor1.Value.Replace("'", "''") + "'," + CheckBox2.Checked + ",'" + re.replace(classkey.Value) + "'," + CheckBox3.Checked + "," + info.languages("") + ")";
             access.DoSql(strSql);
             Response.Write("<script language='javascript'>alert('文章类别添加成功');window.location.href='newsclass.aspx';</script>");
             Response.End();

@@ -144,8 +144,8 @@ public partial class news : System.Web.UI.Page
         if ((e.Row.RowType == DataControlRowType.Header) || (e.Row.RowType == DataControlRowType.DataRow))
         {
             HyperLink hlNameEdit = (HyperLink)e.Row.FindControl("HyperLink1");
-            CheckBox chkBanner = (CheckBox)e.Row.FindControl("CheckBox1");
-            if (chkBanner != null)
+            CheckBox chkSelect = (CheckBox)e.Row.FindControl("CheckBox1");
+            if (chkSelect != null)
             {
                 if (e.Row.RowType == DataControlRowType.DataRow)
                 {
@@ -179,7 +179,7 @@ public partial class news : System.Web.UI.Page
                 }
                 else if (e.Row.RowType == DataControlRowType.Header)
                 {
-                    chkBanner.Attributes.Add("onclick", "SelectAll(this.checked)");
+                    chkSelect.Attributes.Add("onclick", "SelectAll(this.checked)");
                 }
                 e.Row.Cells[6].Visible = false;
                 e.Row.Cells[7].Visible = false;
